@@ -26,9 +26,7 @@ public class SinkRepair : MonoBehaviour
 		{
 			states.playerMoney -= cost; // Pay for the repairs
 			states.dailyWater = states.dailyWater + 1; // Replenish the water each time the sink is repaired
-			// The increase multiplies rather than adds: cost 5 with costIncrease 2 goes 5, 10, 20,
-			// 40. A costIncrease of 0 makes later repairs free, and large values can overflow int.
-			cost = cost * costIncrease; // Increase the sink cost
+			cost = cost + costIncrease; // Increase the sink cost
 			AudioSource.PlayClipAtPoint(repair, transform.position); // Play the repair sound
 		}
 	}

@@ -28,8 +28,7 @@ public class lightFlickering : MonoBehaviour
 
 	void FlickerLight()
 	{
-		// Intensity falls between lowerstIntensity and lowerstIntensity + highestIntensity, so the
-		// top value is the sum of both.
-		flickerLight.intensity = Random.value * highestIntensity + lowerstIntensity;
+		// Intensity falls between lowerstIntensity and highestIntensity.
+		flickerLight.intensity = Random.value * (highestIntensity - lowerstIntensity) + lowerstIntensity;
 	}
 }
