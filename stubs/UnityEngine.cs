@@ -24,8 +24,6 @@ namespace UnityEngine
 		{
 			scene.Clear ();
 			routines.Clear ();
-			played.Clear ();
-			drawn.Clear ();
 			quit = false;
 			Screen.lockCursor = false;
 		}
