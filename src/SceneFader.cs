@@ -152,7 +152,7 @@ public class SceneFader : MonoBehaviour {
 	public IEnumerator FadeToBlack () // Fade to black
 	{
 		fadeCheck = false; // Start the check
-		// The flag is set back to true in the same frame, so the loop below never sees it false.
+		yield return null; // Give a running FadeToClear a frame to see the check and stop
 		fadeCheck = true; // End the check to prevent a loop
 		
 		while( fader.color.a < 0.9f && fadeCheck ) // While the opacity is less than 90%

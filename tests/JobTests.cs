@@ -83,8 +83,8 @@ public class JobTests
 	[Fact]
 	public void FadesAndIntroStartedByName ()
 	{
-		Example.Command ("wait 3");
-		fader.StartCoroutine ("FadeToBlack");
+		Example.Command ("wait 0.5");
+		fader.StartCoroutine ("FadeToBlack");	// While FadeToClear still runs
 		Example.Command ("wait 2");
 		Assert.Equal (Color.black, FaderColour);
 		fader.StartCoroutine ("FadeToWhite");
