@@ -239,9 +239,7 @@ public class SceneFader : MonoBehaviour {
 	/// </summary>
 	void DrawOutline(Rect location, string text, GUIStyle style, Color outColour, Color inColour) // For the credits, text shadowing
 	{
-		// GUIStyle is a class, so this is the same object; the colour changes stay on the caller's
-		// style after return.
-		GUIStyle backup = style; // Keep a reference to the passed in style
+		// GUIStyle is a class, so the colour changes stay on the caller's style after return.
 		style.normal.textColor = outColour; // Create the outline
 		
 		location.x -= 1; // 1 to the left
@@ -257,7 +255,6 @@ public class SceneFader : MonoBehaviour {
 		location.y -= 1; // centre the text again
 		style.normal.textColor = inColour; // Draw everything else
 		GUI.Label(location, text, style);
-		style = backup; // Give back the style we passed in
 	}
 
 }
