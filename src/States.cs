@@ -24,18 +24,18 @@ public class States : MonoBehaviour
 	public int plantWaterCount;				// For checking if the plant was watered that day
 
 	private Component[] mouseLook;     		// To allow enabling/disabling mouse-look and associated scripts from other scripts
-	private CharacterController controller1; // To allow enabling/disabling the player movement from other scripts
-	private FPSInputController controller2; // To allow enabling/disabling the player movement from other scripts
-	private CharacterMotor controller3;		// To allow enabling/disabling the player movement from other scripts
+	private CharacterController characterController; // To allow enabling/disabling the player movement from other scripts
+	private FPSInputController inputController; // To allow enabling/disabling the player movement from other scripts
+	private CharacterMotor characterMotor;		// To allow enabling/disabling the player movement from other scripts
 
 	void Start () 
 	{
 		// Get all the mouse-look scripts attached to the player
 		mouseLook = gameObject.GetComponentsInChildren<MouseLook>();
 		// Get all the movement scripts attached to the player
-		controller1 = gameObject.GetComponent<CharacterController>();
-		controller2 = gameObject.GetComponent<FPSInputController>();
-		controller3 = gameObject.GetComponent<CharacterMotor>();
+		characterController = gameObject.GetComponent<CharacterController>();
+		inputController = gameObject.GetComponent<FPSInputController>();
+		characterMotor = gameObject.GetComponent<CharacterMotor>();
 	}
 
 	void Update()
@@ -67,15 +67,15 @@ public class States : MonoBehaviour
 		{
 			// All three movement components must be on the Player object; a missing one makes this
 			// throw every frame.
-			controller1.enabled = true;
-			controller2.enabled = true;
-			controller3.enabled = true;
+			characterController.enabled = true;
+			inputController.enabled = true;
+			characterMotor.enabled = true;
 		}
 		else
 		{
-			controller1.enabled = false;
-			controller2.enabled = false;
-			controller3.enabled = false;
+			characterController.enabled = false;
+			inputController.enabled = false;
+			characterMotor.enabled = false;
 		}
 	}
 	void MouselookLock()
